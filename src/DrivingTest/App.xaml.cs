@@ -207,7 +207,7 @@ namespace DrivingTest
         /// </summary>
         private static void SubscribeToDisplayAlertMessages()
         {
-            FormsToolkit.MessagingService.Current.Subscribe<FormsToolkit.MessagingServiceAlert>(FormsToolkit.MessageKeys.DisplayAlert, async (service, info) =>
+            FormsToolkit.MessagingService.Current.Subscribe<FormsToolkit.MessagingServiceAlert>(ViewModels.Base.MessageKeys.DisplayAlert, async (service, info) =>
             {
                 var task = Xamarin.Forms.Application.Current?.MainPage?.DisplayAlert(info.Title, info.Message, info.Cancel);
                 if (task == null)
@@ -217,7 +217,7 @@ namespace DrivingTest
                 info?.OnCompleted?.Invoke();
             });
 
-            FormsToolkit.MessagingService.Current.Subscribe<FormsToolkit.MessagingServiceQuestion>(FormsToolkit.MessageKeys.DisplayQuestion, async (service, info) =>
+            FormsToolkit.MessagingService.Current.Subscribe<FormsToolkit.MessagingServiceQuestion>(ViewModels.Base.MessageKeys.DisplayQuestion, async (service, info) =>
             {
                 var task = Xamarin.Forms.Application.Current?.MainPage?.DisplayAlert(info.Title, info.Question, info.Positive, info.Negative);
                 if (task == null)
@@ -227,7 +227,7 @@ namespace DrivingTest
                 info?.OnCompleted?.Invoke(result);
             });
 
-            FormsToolkit.MessagingService.Current.Subscribe<FormsToolkit.MessagingServiceChoice>(FormsToolkit.MessageKeys.DisplayChoice, async (service, info) =>
+            FormsToolkit.MessagingService.Current.Subscribe<FormsToolkit.MessagingServiceChoice>(ViewModels.Base.MessageKeys.DisplayChoice, async (service, info) =>
             {
                 var task = Xamarin.Forms.Application.Current?.MainPage?.DisplayActionSheet(info.Title, info.Cancel, info.Destruction, info.Items);
                 if (task == null)

@@ -5,10 +5,7 @@ using MvvmHelpers;
 using GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.EntityModel;
 using Xamarin.Forms;
 using DrivingTest.Views;
-using GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.EntityModel.ViewModel;
 using GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes;
-using DrivingTest.Model;
-using GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.ViewModel;
 using FormsToolkit;
 using DrivingTest.Classes.EntityModels;
 

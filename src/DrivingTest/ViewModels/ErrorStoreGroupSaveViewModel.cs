@@ -4,8 +4,6 @@ using System.Linq;
 using Xamarin.Forms;
 using FormsToolkit;
 using DrivingTest.Classes.EntityModels;
-using DrivingTest.Model;
-using GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.ViewModel;
 using GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes;
 using GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.Database;
 

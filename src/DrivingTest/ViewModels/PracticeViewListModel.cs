@@ -9,6 +9,7 @@ using GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes;
 using GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.BusinessObject;
 using GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.Database;
 using GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.EntityModel;
+using QuestionType = GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.BusinessObject.QuestionType;
 
 using Xamarin.Forms;
 

@@ -12,6 +12,7 @@ namespace DrivingTest.ViewModels
         Exam = 1,
         Practice = 2,
         View = 3,
-        ViewError = 4
+        ViewError = 4,
+        Marked = 5
     }
 }

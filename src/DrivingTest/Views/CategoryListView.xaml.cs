@@ -4,6 +4,8 @@ using Xamarin.Forms.Xaml;
 using GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.EntityModel;
 using GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.Database;
 using DrivingTest.ViewModels;
+using Category = GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.EntityModel.Category;
+using QuestionMapping = GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.Database.QuestionMapping;
 
 namespace DrivingTest.Views
 {
