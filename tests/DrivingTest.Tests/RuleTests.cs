@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using DrivingTest.Classes.EntityModels;
 using DrivingTest.Console;
 using DrivingTest.Helpers;
@@ -126,20 +127,20 @@ namespace DrivingTest.Tests
         }
 
         [Fact]
-        public void InitMakesTheDatabaseAnewOnlyForANewerVersionOrAMissingFile()
+        public async Task InitMakesTheDatabaseAnewOnlyForANewerVersionOrAMissingFile()
         {
             var init = new InitDatabase();
             var groups = new Database.ErrorStoreGroup();
             groups.Add(new EntityModel.ErrorStoreGroup { ID = 1, UserID = 1, SubjectVersionID = 3, Name = "错题", RecordTime = DateTime.Now });
-            Assert.True(init.Init(1.1).Result);
+            Assert.True(await init.Init(1.1));
             Assert.Single(groups.GetList(1, 3));
 
-            Assert.True(init.Init(1.2).Result);
+            Assert.True(await init.Init(1.2));
             Assert.Empty(groups.GetList(1, 3));
             Assert.Equal(1.2, Settings.DBVersion);
 
             File.Delete(init.GetLocalFilePath("db.db3"));
-            Assert.True(init.Init(1.2).Result);
+            Assert.True(await init.Init(1.2));
             Assert.Equal(10, new Database.Subject().GetList().Count());
         }
     }
