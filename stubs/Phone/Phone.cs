@@ -57,7 +57,6 @@ namespace Stubs.Phone
             OnUi(() =>
             {
                 var app = createApp();
-                Application.SetCurrentApplication(app);
                 app.SendStart();
                 return app;
             });
