@@ -139,6 +139,12 @@ namespace DrivingTest.Tests
             Assert.Empty(groups.GetList(1, 3));
             Assert.Equal(1.2, Settings.DBVersion);
 
+            // The app version is kept apart from the database version.
+            groups.Add(new EntityModel.ErrorStoreGroup { ID = 2, UserID = 1, SubjectVersionID = 3, Name = "错题", RecordTime = DateTime.Now });
+            Settings.AppVersion = 1.0;
+            Assert.True(await init.Init(1.2));
+            Assert.Single(groups.GetList(1, 3));
+
             File.Delete(init.GetLocalFilePath("db.db3"));
             Assert.True(await init.Init(1.2));
             Assert.Equal(10, new Database.Subject().GetList().Count());

@@ -13,7 +13,7 @@ namespace DrivingTest.Helpers
         const string AppVersionKey = "AppVersionKey";
         static readonly double AppVersionDefault = (double)0.0;
 
-        const string DBVersionKey = AppVersionKey;
+        const string DBVersionKey = "DBVersionKey";
         static readonly double DBVersionDefault = (double)0.0;
 
         #region Properties
@@ -49,11 +49,11 @@ namespace DrivingTest.Helpers
         {
             get
             {
-                return (double)AppSettings.GetValueOrDefault(AppVersionKey, DBVersionDefault);
+                return (double)AppSettings.GetValueOrDefault(DBVersionKey, DBVersionDefault);
             }
             set
             {
-                AppSettings.AddOrUpdateValue(AppVersionKey, value);
+                AppSettings.AddOrUpdateValue(DBVersionKey, value);
             }
         }
         #endregion

@@ -114,8 +114,8 @@ namespace DrivingTest.ViewModels
         public async void GoToPractiveView()
         {
             // Subscribing before the practice page is pushed lets the save page's messages reach
-            // this view model. Each handler unsubscribes itself after it runs, so every practice
-            // session registers afresh.
+            // this view model. Each handler unsubscribes both messages after it runs, so every
+            // practice session registers afresh.
             SubscribeMessage_ErrorQuestion_SaveCompleted();
             SubscribeMessage_ErrorQuestion_CancelSave();
 
@@ -156,6 +156,7 @@ namespace DrivingTest.ViewModels
 
                 //取消订阅
                 FormsToolkit.MessagingService.Current.Unsubscribe<ErrorStoreGroupSaveViewModel>("ErrorQuestion_SaveCompleted");
+                FormsToolkit.MessagingService.Current.Unsubscribe<ErrorStoreGroupSaveViewModel>("ErrorQuestion_CancelSave");
 
                 IsBusy = false;
             });
@@ -182,6 +183,7 @@ namespace DrivingTest.ViewModels
 
                 //取消订阅
                 FormsToolkit.MessagingService.Current.Unsubscribe<ErrorStoreGroupSaveViewModel>("ErrorQuestion_CancelSave");
+                FormsToolkit.MessagingService.Current.Unsubscribe<ErrorStoreGroupSaveViewModel>("ErrorQuestion_SaveCompleted");
 
                 IsBusy = false;
             });

@@ -617,11 +617,13 @@ namespace DrivingTest.ViewModels
         }
 
         /// <summary>
-        /// Leaves without scoring or prompting, but still unsubscribes so handlers do not outlive
-        /// the page.
+        /// Leaves without scoring or prompting, but still stops the exam timer and unsubscribes so
+        /// neither outlives the page.
         /// </summary>
         private async void ExecuteReturnCommand()
         {
+            this.StopExamTimer();
+
             UnsubscribeMessage();
 
             await this.PopAsync();  
