@@ -91,7 +91,9 @@ namespace Stubs.Phone
             string said;
             if (parts[0] == "wait")
             {
-                Thread.Sleep(TimeSpan.FromSeconds(double.Parse(argument, System.Globalization.CultureInfo.InvariantCulture)));
+                // A fifth of a second more lets the timers that fell due at the end fire, however
+                // busy the machine.
+                Thread.Sleep(TimeSpan.FromSeconds(double.Parse(argument, System.Globalization.CultureInfo.InvariantCulture) + 0.2));
                 said = null;
             }
             else
