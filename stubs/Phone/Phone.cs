@@ -50,9 +50,9 @@ namespace Stubs.Phone
         }
 
         /// <summary>
-        /// Creates the app on the UI thread and starts it, as LoadApplication does; returns the screen.
+        /// Creates the app on the UI thread and starts it, as LoadApplication does.
         /// </summary>
-        public string Load(Func<Application> createApp)
+        public void Load(Func<Application> createApp)
         {
             OnUi(() =>
             {
@@ -60,7 +60,6 @@ namespace Stubs.Phone
                 app.SendStart();
                 return app;
             });
-            return Screen();
         }
 
         /// <summary>
