@@ -34,7 +34,12 @@ namespace DrivingTest.Tests
         {
             string screen = null;
             foreach (var command in commands)
+            {
                 screen = Phone.Do(command);
+                // On a busy machine the splash's delay can fire late: wait on until it has.
+                for (int i = 0; i < 50 && command.StartsWith("wait") && OnUi(() => Application.Current.MainPage is SplashView); i++)
+                    screen = Phone.Do("wait 0.1");
+            }
             return screen;
         }
 

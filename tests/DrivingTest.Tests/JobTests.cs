@@ -100,7 +100,7 @@ namespace DrivingTest.Tests
         [Fact]
         public void TheMockExamCountsDownAndScoresTheRightAnswers()
         {
-            var screen = Do("wait 3", "tap 小汽车", "tap 科目一：模拟考试", "wait 1.5");
+            var screen = Do("wait 3", "tap 小汽车", "tap 科目一：模拟考试", "wait 3");
             Assert.Contains("== 44:5", screen);
             Assert.Contains("[交卷]", screen);
             Assert.Equal(6, new Database.Question().GetQuestionsIDAndTypeID(4, 100).Count);

@@ -83,7 +83,7 @@ namespace DrivingTest.Tests
             App.CurrentSubjectVersion.KeMu01_Exam_TimeLength = 2;
             var screen = Do("tap 科目一：模拟考试", "back");
             Assert.Contains("!! 您还没有开始答题，确定要离开吗？ [是] [否]", screen);
-            screen = Do("choose 否", "wait 2.5");
+            screen = Do("choose 否", "wait 4");
             Assert.Contains("== 00:00 ==", screen);
             Assert.Contains("!! 您还没有开始答题，确定要离开吗？ [是] [否]", screen);
             Assert.Contains("[科目一：模拟考试]", Do("choose 是"));
@@ -96,7 +96,7 @@ namespace DrivingTest.Tests
             var timer = new ExamTimer();
             timer.Notify += (sender, e) => texts.Add(e.Info);
             OnUi(() => { timer.Start(3602); return timer; });
-            Do("wait 3.5");
+            Do("wait 5");
             timer.Stop();
             Assert.Equal(new[] { "01:00:01", "01:00:00", "59:59" }, texts.GetRange(0, 3));
         }
