@@ -90,8 +90,7 @@ namespace Stubs.Phone
             string said;
             if (parts[0] == "wait")
             {
-                // A fifth of a second more lets the timers that fell due at the end fire, however
-                // busy the machine.
+                // A fifth of a second more lets the timers that fell due at the end fire.
                 Thread.Sleep(TimeSpan.FromSeconds(double.Parse(argument, System.Globalization.CultureInfo.InvariantCulture) + 0.2));
                 said = null;
             }
