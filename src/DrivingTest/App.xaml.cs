@@ -118,8 +118,8 @@ namespace DrivingTest
                 }//学习备考
                 else if (CurrentSubjectVersion.AppName == "驾驶员从业资格考试")
                 {
-                    var ajxView = new Views.CongYeZiGeListView() { Title = "返回" };
-                    navigationPage = new NavigationPage(ajxView);
+                    var congYeZiGeView = new Views.CongYeZiGeListView() { Title = "返回" };
+                    navigationPage = new NavigationPage(congYeZiGeView);
                 }//从业资格
                 else
                 {

@@ -19,7 +19,7 @@ namespace DrivingTest
             base.OnAppearing();
         }
 
-        private void btn01_Clicked(object sender, EventArgs e)
+        private void btnShowMedia_Clicked(object sender, EventArgs e)
         {
             HtmlWebViewSource htmlWebSource = new HtmlWebViewSource();
             // Wraps the entered file name in an img tag sized to the WebView height. BaseUrl
@@ -36,7 +36,7 @@ namespace DrivingTest
             wvMedia.Source = htmlWebSource;
         }
 
-        private void btn02_Clicked(object sender, EventArgs e)
+        private void btnSetADHeight_Clicked(object sender, EventArgs e)
         {
             // Only resizes the placeholder BoxView in the Auto-height row, to preview how the
             // layout looks with a 50-unit banner.

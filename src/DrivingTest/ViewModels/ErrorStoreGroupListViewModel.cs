@@ -102,13 +102,12 @@ namespace DrivingTest.ViewModels
             // Only question IDs are taken from the collection's rows; the questions are then
             // loaded by those IDs.
             var list = errorQuestion.GetList(CurrentSelectedErrorGroupID).Select(q => q.QuestionID).ToList();
-            var viewModels = new GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.Database.Question().GetQuestionsIDAndTypeID(list);
+            var questionsID = new GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.Database.Question().GetQuestionsIDAndTypeID(list);
 
-            PracticeListView databasePage;
-            databasePage = new PracticeListView(QuestionStduyModel.View);
-            databasePage.BindingContext = new PracticeViewListModel(databasePage, QuestionStduyModel.View, viewModels, null);
-            databasePage.InitData();
-            await PushAsync(databasePage);
+            var practiceListView = new PracticeListView(QuestionStduyModel.View);
+            practiceListView.BindingContext = new PracticeViewListModel(practiceListView, QuestionStduyModel.View, questionsID, null);
+            practiceListView.InitData();
+            await PushAsync(practiceListView);
         }
 
         public async void GoToPractiveView()
@@ -122,13 +121,12 @@ namespace DrivingTest.ViewModels
             //呈现错题库里所有错题
             var errorQuestion = new GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.Database.ErrorStoreQuestion();
             var list = errorQuestion.GetList(CurrentSelectedErrorGroupID).Select(q => q.QuestionID).ToList();
-            var viewModels = new GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.Database.Question().GetQuestionsIDAndTypeID(list);
+            var questionsID = new GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.Database.Question().GetQuestionsIDAndTypeID(list);
 
-            PracticeListView databasePage;
-            databasePage = new PracticeListView(QuestionStduyModel.Practice);
-            databasePage.BindingContext = new PracticeViewListModel(databasePage, QuestionStduyModel.Practice, viewModels, null);
-            databasePage.InitData();
-            await PushAsync(databasePage);
+            var practiceListView = new PracticeListView(QuestionStduyModel.Practice);
+            practiceListView.BindingContext = new PracticeViewListModel(practiceListView, QuestionStduyModel.Practice, questionsID, null);
+            practiceListView.InitData();
+            await PushAsync(practiceListView);
         }
 
         /// <summary>

@@ -61,13 +61,13 @@ namespace DrivingTest.Views
             // next line throws.
             Category category = e.Item as Category;
             QuestionMapping qMapping = new QuestionMapping();
-            IList<FakeDataContainer> lstFDC = qMapping.GetQuestionsIDAndTypeID(category.ID);
+            IList<FakeDataContainer> questionsID = qMapping.GetQuestionsIDAndTypeID(category.ID);
 
-            PracticeListView p = new PracticeListView(QuestionStduyModel.Practice);
+            PracticeListView practiceListView = new PracticeListView(QuestionStduyModel.Practice);
             // The page needs its view model bound before InitData runs.
-            p.BindingContext=new PracticeViewListModel(p,QuestionStduyModel.Practice,lstFDC,null);
-            p.InitData();
-            this.Navigation.PushAsync(p);
+            practiceListView.BindingContext=new PracticeViewListModel(practiceListView,QuestionStduyModel.Practice,questionsID,null);
+            practiceListView.InitData();
+            this.Navigation.PushAsync(practiceListView);
 
             //清除选中
             (sender as ListView).SelectedItem = null;

@@ -69,24 +69,24 @@ namespace DrivingTest.Views
 
 		void ListView_ItemTapped (object sender, ItemTappedEventArgs e)
 		{
-			var category = e.Item as ErrorStoreGroup;
-			if (category == null)
+			var errorStoreGroup = e.Item as ErrorStoreGroup;
+			if (errorStoreGroup == null)
 			{
 				return;
 			}
 
 			// ID -1 marks the placeholder row shown when the user has no sets; tapping it must do
 			// nothing.
-			if (category != null && category.ID == -1)
+			if (errorStoreGroup != null && errorStoreGroup.ID == -1)
 			{
 				return;
 			}
 
-			if (lastIDByItemTapped != category.ID) { //如果直接点击同一个cell会反复弹出菜单
-				lastIDByItemTapped = category.ID;
+			if (lastIDByItemTapped != errorStoreGroup.ID) { //如果直接点击同一个cell会反复弹出菜单
+				lastIDByItemTapped = errorStoreGroup.ID;
 				// Set before the menu opens so the view model acts on the tapped set when an
 				// option is chosen.
-				ViewModel.CurrentSelectedErrorGroupID = category.ID;
+				ViewModel.CurrentSelectedErrorGroupID = errorStoreGroup.ID;
 				MessagingService.Current.SendMessage("DisplayChoice", new MessagingServiceChoice
 					{
 						Title = "请选择您的操作：",

@@ -35,13 +35,13 @@ namespace DrivingTest.Views
                 await Task.Delay (3000);
             }
          
-            var billetPage = new NavigationPage (new SubjectListView () {Title = "返回"}) {
+            var navigationPage = new NavigationPage (new SubjectListView () {Title = "返回"}) {
                 BarBackgroundColor = Color.FromHex ("547799"),
             };
-            billetPage.BarTextColor = Color.White;
+            navigationPage.BarTextColor = Color.White;
             // Swapping the main page removes this splash page, so OnAppearing does not run again
             // for it; the flag only matters if the page reappears.
-            Application.Current.MainPage = billetPage;
+            Application.Current.MainPage = navigationPage;
 
             _ShouldDelayForSplash = false;
         }

@@ -20,9 +20,9 @@ namespace GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.Database
 				// ToList below runs the query while the connection is still open; returning the
 				// lazy sequence after disposal would fail.
 				SQLiteCommand command = connection.CreateCommand("select * from QuestionMultimedia");
-				var questions = command.ExecuteQuery<EntityModel.QuestionMultimedia>();
+				var questionMultimedias = command.ExecuteQuery<EntityModel.QuestionMultimedia>();
 
-				return questions.ToList();
+				return questionMultimedias.ToList();
 			}
 		}
 
@@ -33,10 +33,10 @@ namespace GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.Database
 				const string commandText = "select * from QuestionMultimedia where ID = @ID";
 				// The id is converted with ToString, so callers may pass any object whose text
 				// form matches the stored ID.
-				var QuestionMultimedia = connection.Query<EntityModel.QuestionMultimedia>(commandText, id.ToString());
+				var questionMultimedias = connection.Query<EntityModel.QuestionMultimedia>(commandText, id.ToString());
 
 				// Throws if more than one row shares the ID; returns null when none match.
-				return QuestionMultimedia.SingleOrDefault();
+				return questionMultimedias.SingleOrDefault();
 			} 
 		}
 

@@ -19,9 +19,9 @@ namespace GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.Database
 				// Reads the whole table; the rows are copied into a list before the connection
 				// closes.
 				SQLiteCommand command = connection.CreateCommand("select * from [QuestionMultimediaType]");
-				var questions = command.ExecuteQuery<EntityModel.QuestionMultimediaType>();
+				var questionMultimediaTypes = command.ExecuteQuery<EntityModel.QuestionMultimediaType>();
 
-				return questions.ToList();
+				return questionMultimediaTypes.ToList();
 			}
 		}
 

@@ -19,9 +19,9 @@ namespace GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.Database
 				// Loads every question type row and materializes it before the connection is
 				// disposed.
 				SQLiteCommand command = connection.CreateCommand("select * from QuestionType");
-				var questions = command.ExecuteQuery<EntityModel.QuestionType>();
+				var questionTypes = command.ExecuteQuery<EntityModel.QuestionType>();
 
-				return questions.ToList();
+				return questionTypes.ToList();
 			}
 		}
 
