@@ -11,10 +11,10 @@ namespace DrivingTest.Helpers
     public static class Settings
     {
         const string AppVersionKey = "AppVersionKey";
-        static readonly double AppVersionDefault = (double)0.0;
+        static readonly double AppVersionDefault = 0.0;
 
         const string DBVersionKey = "DBVersionKey";
-        static readonly double DBVersionDefault = (double)0.0;
+        static readonly double DBVersionDefault = 0.0;
 
         #region Properties
         /// <summary>
@@ -37,7 +37,7 @@ namespace DrivingTest.Helpers
         {
             get
             {
-                return (double)AppSettings.GetValueOrDefault(AppVersionKey, AppVersionDefault);
+                return AppSettings.GetValueOrDefault(AppVersionKey, AppVersionDefault);
             }
             set
             {
@@ -49,7 +49,7 @@ namespace DrivingTest.Helpers
         {
             get
             {
-                return (double)AppSettings.GetValueOrDefault(DBVersionKey, DBVersionDefault);
+                return AppSettings.GetValueOrDefault(DBVersionKey, DBVersionDefault);
             }
             set
             {

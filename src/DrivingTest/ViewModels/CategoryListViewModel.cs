@@ -37,9 +37,7 @@ namespace DrivingTest.ViewModels
 
             // The list is filtered by subject version and category type. The result is copied into
             // a List so the bound property keeps a fixed snapshot.
-            var situationCategorys = category.GetList(subjectVersionID, categoryTypeID);
-
-            this.Categorys = situationCategorys.ToList();
+            this.Categorys = category.GetList(subjectVersionID, categoryTypeID).ToList();
         }
     }
 }

@@ -25,13 +25,9 @@ namespace DrivingTest.ViewModels
         /// </summary>
         public async void GoToExam(int categoryTypeID, ExamInfoConfig examInfoConfig)
         {
-            IList<FakeDataContainer> questionsID = null; 
-
             var question = new GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.Database.Question();
 
-            var questionNumber = examInfoConfig.QuestionNumber;
-
-            questionsID = question.GetQuestionsIDAndTypeID(categoryTypeID, questionNumber); 
+            IList<FakeDataContainer> questionsID = question.GetQuestionsIDAndTypeID(categoryTypeID, examInfoConfig.QuestionNumber);
 
             var practiceListView = new PracticeListView(QuestionStduyModel.Exam);
 

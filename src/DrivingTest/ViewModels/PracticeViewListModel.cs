@@ -57,9 +57,7 @@ namespace DrivingTest.ViewModels
 
             if (QuestionStduyModel == QuestionStduyModel.Exam)
             {
-                var timeLength = this.examInfoConfig.TimeLength;
-
-                InitExamTimer(timeLength);
+                InitExamTimer(this.examInfoConfig.TimeLength);
             }
         }
 
@@ -519,8 +517,6 @@ namespace DrivingTest.ViewModels
 
             quetionTotal = this.questionsID.Count;
 
-            var totalCount = App.TesterAnswerTrace.Answers.Where(q => q.AnswerResult == TesterAnswerResult.Correct || q.AnswerResult == TesterAnswerResult.Error).Count();
-
             correctness = App.TesterAnswerTrace.Answers.Where(q => q.AnswerResult == TesterAnswerResult.Correct).Count();
 
             error = App.TesterAnswerTrace.Answers.Where(q => q.AnswerResult == TesterAnswerResult.Error).Count();
@@ -530,8 +526,6 @@ namespace DrivingTest.ViewModels
             if (this.examInfoConfig != null)
             {
                 getScore = App.TesterAnswerTrace.Answers.Where(q => q.AnswerResult == TesterAnswerResult.Correct).Count() * examInfoConfig.ScorePerCorrect;
-
-                int totalScore = App.TesterAnswerTrace.Answers.Where(q => q.AnswerResult == TesterAnswerResult.Error).Count() * examInfoConfig.DeductionPerError;
             }
 
             bool isAnswer = correctness > 0 || error > 0;

@@ -1,6 +1,5 @@
 using GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.Common;
 using GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.Database;
-using QuestionMultimedia = GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.Database.QuestionMultimedia;
 
 namespace GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.BusinessObject
 {

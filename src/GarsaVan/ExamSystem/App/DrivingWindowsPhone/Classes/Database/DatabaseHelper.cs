@@ -18,9 +18,7 @@ namespace GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.Database
             var dbFilePath = DependencyService.Get<IInitDatabase> ().GetLocalFilePath ("db.db3");
             // The true flag has DateTime values stored as ticks, so RecordTime columns must hold
             // ticks.
-            var conn = new SQLiteConnection (dbFilePath, true);
-
-            return conn;
+            return new SQLiteConnection (dbFilePath, true);
         }
 
         /// <summary>

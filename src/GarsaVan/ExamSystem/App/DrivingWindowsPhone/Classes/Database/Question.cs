@@ -96,8 +96,7 @@ namespace GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.Database
                 // filter by subject version; only the question is filtered.
                 string sql =
                     @"select q.* from Question as q inner join QuestionMapping as qm on q.ID = qm.QuestionID where q.SubjectVersionID = ? and qm.CategoryID in (select ID from Category where CategoryTypeID = ?) order by Random() Limit ?";
-                var list = conn.Query<EntityModel.Question> (sql, subjectVersionID, categoryTypeID, topNumber).Select (q => q.ID).ToList ();
-                return list;
+                return conn.Query<EntityModel.Question> (sql, subjectVersionID, categoryTypeID, topNumber).Select (q => q.ID).ToList ();
             }
         }
 

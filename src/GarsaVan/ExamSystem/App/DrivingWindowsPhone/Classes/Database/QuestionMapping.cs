@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using SQLite;
 using GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.EntityModel;
-using QuestionMapping = GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.EntityModel.QuestionMapping;
 
 namespace GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.Database
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using SQLite;
 using GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.EntityModel;
-using QuestionMultimedia = GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.EntityModel.QuestionMultimedia;
 
 namespace GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.Database
 {
@@ -45,9 +44,7 @@ namespace GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.Database
 			using (SQLiteConnection connection = DatabaseHelper.GetSQLiteConnection())
 			{
 				const string commandText = "insert into QuestionMultimedia (ID,QuestionID,QuestionMultimediaTypeID) values (?,?,?)";
-				var addCount = connection.Execute(commandText, entity.ID,entity.QuestionID, entity.QuestionMultimediaTypeID);
-
-				return addCount;
+				return connection.Execute(commandText, entity.ID,entity.QuestionID, entity.QuestionMultimediaTypeID);
 			} 
 		}
 
@@ -61,9 +58,7 @@ namespace GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.Database
  WHERE ID = ?";
 				// Parameter order must match the placeholders: QuestionID, type, then ID for the
 				// WHERE clause.
-				var updateCount = connection.Execute(commandText, entity.QuestionID, entity.QuestionMultimediaTypeID, entity.ID);
-
-				return updateCount;
+				return connection.Execute(commandText, entity.QuestionID, entity.QuestionMultimediaTypeID, entity.ID);
 			} 
 		}
 
@@ -73,9 +68,7 @@ namespace GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.Database
 			{
 				const string commandText = @"DELETE FROM [QuestionMultimedia]
       WHERE ID = ?";
-				var deleteCount = connection.Execute(commandText, id.ToString());
-
-				return deleteCount;
+				return connection.Execute(commandText, id.ToString());
 			} 
 		}
 
