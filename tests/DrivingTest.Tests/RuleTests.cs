@@ -14,7 +14,7 @@ using EntityModel = GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.EntityMo
 namespace DrivingTest.Tests
 {
     /// <summary>
-    /// The rules, branches and error paths that the jobs rest on.
+    /// The rules, branches and error paths that those uses rest on.
     /// </summary>
     public class RuleTests : AppTest
     {

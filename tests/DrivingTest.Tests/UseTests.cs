@@ -15,9 +15,9 @@ using EntityModel = GarsaVan.ExamSystem.App.DrivingWindowsPhone.Classes.EntityMo
 namespace DrivingTest.Tests
 {
     /// <summary>
-    /// One test a job of ../shared/jobs.md, in its order.
+    /// One test for each thing the app lets a user do.
     /// </summary>
-    public class JobTests : AppTest
+    public class UseTests : AppTest
     {
         [Fact]
         public void StartShowsTheSplashThenTheSubjectListWithTheAd()
